@@ -503,7 +503,8 @@ namespace WPSTest
                 // Quits without saving, then releases the runtime's COM reference. Clearing the
                 // field keeps a second close from quitting again.
                 WPSApp.Quit(ref saveChanges, ref missing, ref missing);
-                Marshal.ReleaseComObject(WPSApp);
+                if (Marshal.IsComObject(WPSApp))
+                    Marshal.ReleaseComObject(WPSApp);
             }
 
             WPSApp = null;

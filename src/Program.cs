@@ -9,12 +9,13 @@ namespace WPSTest
         /// 应用程序的主入口点。
         /// </summary>
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
             // Visual styles and text rendering must be set before any window is created.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form2());
+            // An argument (for example form1) opens Form1; without one the program opens Form2.
+            Application.Run(args.Length > 0 ? (Form)new Form1() : new Form2());
         }
     }
 }

@@ -111,7 +111,8 @@ namespace WPSTest
 
 			// Runs even when WpsApp is null, and a second call to Dispose reaches this line with
 			// WpsApp already null.
-			Marshal.ReleaseComObject(WpsApp);
+			if (Marshal.IsComObject(WpsApp))
+				Marshal.ReleaseComObject(WpsApp);
 
 			// Cleared so the property no longer hands out the released COM object.
 			WpsApp = null;
