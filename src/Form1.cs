@@ -84,7 +84,7 @@ namespace WPSTest
             DataSet dataSet = new DataSet();
             string strSql = "SELECT * FROM [Customers] ";
             SqlConnection conn = new SqlConnection();
-            conn.ConnectionString = "Database=EntLibQuickStarts;Server=dbhost.example\\SQL05;Integrated Security=SSPI";
+            conn.ConnectionString = Properties.Settings.Default.EntLibQuickStartsConnectionString;
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
             cmd.CommandText = strSql;

@@ -26,7 +26,7 @@ namespace WPSTest
             // columns of each.
             string sqlstr = "SELECT * FROM [Customers] ";
             System.Data.SqlClient.SqlConnection cn = new System.Data.SqlClient.SqlConnection();
-            cn.ConnectionString = @"Database=EntLibQuickStarts;Server=dbhost.example\SQL05;Integrated Security=SSPI";
+            cn.ConnectionString = Properties.Settings.Default.EntLibQuickStartsConnectionString;
             System.Data.SqlClient.SqlCommand cm = new System.Data.SqlClient.SqlCommand(sqlstr, cn);
             System.Data.SqlClient.SqlDataAdapter da = new System.Data.SqlClient.SqlDataAdapter(cm);
             // Fill opens and closes the connection itself, so no explicit Open is needed.

@@ -12,5 +12,14 @@ namespace WPSTest.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Server=127.0.0.1,1433;Database=EntLibQuickStarts;User ID=wpstest;Password=wpstest")]
+        public string EntLibQuickStartsConnectionString {
+            get {
+                return ((string)(this["EntLibQuickStartsConnectionString"]));
+            }
+        }
     }
 }

@@ -1,9 +1,70 @@
+using System;
+using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace WPSTest.Tests
 {
     public class FormTests
     {
+        /// <summary>The table rows of the first count customers of the data file that the SQL
+        /// Server stand-in serves.</summary>
+        private static string Customers(int count)
+        {
+            var lines = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Customers.csv"));
+            return string.Concat(lines.Skip(1).Take(count).Select(line => "| " + line.Replace(",", " | ") + " |\n"));
+        }
+
+        [Fact]
+        public void Form2CreateTestReportWritesTheCustomerReport()
+        {
+            var form = new Form2();
+            Run.Click(form, "btnCreateTestReport");
+
+            string printed = Run.Printed(() => Run.Click(form, "btnExit"));
+
+            Assert.Equal(
+                "=== document 1 ===\n" +
+                "客户报表\n\n用于演示报表导出功能\n\n" +
+                "| 详细表单 |\n" +
+                "| 生成日期:" + DateTime.Today.ToString("MM/dd/yyyy") + " |\n" +
+                "| Name | Address | City | Country | PostalCode |\n" +
+                Customers(20) +
+                "\n\n——\nPowered by Jordan Lee\n" +
+                "=== page header ===\n[picture ReportIco.jpg]报表导出示例\n" +
+                "=== page footer ===\n第 {PAGE}/{NUMPAGES} 页\n", printed);
+        }
+
+        [Fact]
+        public void Form2ExitQuitsOnlyTheLastWordProcessor()
+        {
+            Assert.Equal("", Run.Printed(() => Run.Click(new Form2(), "btnExit")));
+
+            var form = new Form2();
+            Run.Click(form, "btnCreateTestReport");
+            Run.Click(form, "btnCreateTestReport");
+            string printed = Run.Printed(() => Run.Click(form, "btnExit"));
+
+            Assert.Single(printed.Split(new[] { "=== document" }, StringSplitOptions.RemoveEmptyEntries));
+            Assert.Contains("| 详细表单 |", printed);
+        }
+
+        [Fact]
+        public void Form1TestReportWritesAtMostFiveCustomers()
+        {
+            var form = new Form1();
+            Run.Click(form, "btnTestReport");
+
+            string printed = Run.Printed(form.Close);
+
+            Assert.StartsWith(
+                "=== document 1 ===\n" +
+                "客户报表\n\n" +
+                "| 详细表单 |\n" +
+                "| Name | Address | City | Country | PostalCode |\n" +
+                Customers(5) + "\n=== page header ===", printed);
+        }
+
         [Fact]
         public void Form1CreateDocumentWritesBothTablesAndThePicture()
         {
