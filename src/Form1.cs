@@ -406,10 +406,9 @@ namespace WPSTest
             MoveToCell(table, nRow, Column);
 
             WPSApp.Selection.MoveLeft(WpsUnits.wpsCharacter, 1, WpsMovementType.wpsMove);
-            // Both extensions grow one selection anchored at the cell start, so it covers
-            // characters 1 through txtEndIdx; for (2, 3) it extends 1 then 2, three characters in
-            // all.
-            WPSApp.Selection.MoveRight(WpsUnits.wpsCharacter, txtStartIdx - 1, WpsMovementType.wpsExtend);
+            // Skips the first txtStartIdx - 1 characters, then extends over txtStartIdx through
+            // txtEndIdx; for (2, 3) it moves 1 and then selects 2 characters.
+            WPSApp.Selection.MoveRight(WpsUnits.wpsCharacter, txtStartIdx - 1, WpsMovementType.wpsMove);
             WPSApp.Selection.MoveRight(WpsUnits.wpsCharacter, txtEndIdx - txtStartIdx + 1, WpsMovementType.wpsExtend);
         }
 

@@ -12,13 +12,6 @@ namespace WPSTest
 	public class WpsHelper
 	{
 		/// <summary>
-		/// Holds the helper built by the most recent CreateWpsApplication call; AddFieldPage,
-		/// AddFieldNumPages and AddPicture go through this static field rather than the instance
-		/// they are called on.
-		/// </summary>
-		private static WpsHelper wpsHelper; 
-
-		/// <summary>
 		/// Constructor. Accept a bool to control whether show WPS application window or not. 
 		/// </summary>
 		/// <param name="visible">Visible state</param>
@@ -81,10 +74,9 @@ namespace WPSTest
 		/// <returns>return the helper object</returns>
 		public static WpsHelper CreateWpsApplication(bool visible)
 		{
-			// Overwrites any earlier helper without disposing it; the earlier WPS application
-			// keeps running unless its Dispose was already called.
-			wpsHelper = new WpsHelper(visible);
-			return wpsHelper;
+			// Each call makes a new helper; an earlier helper's WPS application keeps running until
+			// its Dispose is called.
+			return new WpsHelper(visible);
 		}
 
 		/// <summary>
@@ -107,12 +99,11 @@ namespace WPSTest
 			// Quit is told not to save, so any report left open is discarded without a prompt.
 			object wpsSaveChanges = false;
 			if (WpsApp != null)
+			{
 				WpsApp.Quit(ref wpsSaveChanges, ref missingValue, ref missingValue);
-
-			// Runs even when WpsApp is null, and a second call to Dispose reaches this line with
-			// WpsApp already null.
-			if (Marshal.IsComObject(WpsApp))
-				Marshal.ReleaseComObject(WpsApp);
+				if (Marshal.IsComObject(WpsApp))
+					Marshal.ReleaseComObject(WpsApp);
+			}
 
 			// Cleared so the property no longer hands out the released COM object.
 			WpsApp = null;
@@ -327,11 +318,10 @@ namespace WPSTest
 		/// </summary>		
 		public void SetFontDefault()
 		{
-			// ClearFormatting runs after the default name and size are applied, so whether those
-			// survive depends on what it resets.
-			SetFontDefaultName();
-			SetFontDefaultSize();			
+			// ClearFormatting runs first, so the default name and size applied after it stay.
 			WpsApp.Selection.ClearFormatting();
+			SetFontDefaultName();
+			SetFontDefaultSize();
 		}
 
 		/// <summary>
@@ -438,7 +428,7 @@ namespace WPSTest
 		{
             // Inserts a field at the cursor instead of fixed text, so each page shows its own
             // number when rendered.
-            wpsHelper.WpsApp.Selection.Fields.Add(wpsHelper.WpsApp.Selection.Range, WpsFieldType.wpsFieldPage, "", false); 			
+            WpsApp.Selection.Fields.Add(WpsApp.Selection.Range, WpsFieldType.wpsFieldPage, "", false); 			
 		}
 		
 		/// <summary>
@@ -446,7 +436,7 @@ namespace WPSTest
 		/// </summary>
 		public void AddFieldNumPages()
 		{
-			wpsHelper.WpsApp.Selection.Fields.Add(wpsHelper.WpsApp.Selection.Range, WpsFieldType.wpsFieldNumPages, "", false); 			
+			WpsApp.Selection.Fields.Add(WpsApp.Selection.Range, WpsFieldType.wpsFieldNumPages, "", false); 			
 		}
 
 		/// <summary>
@@ -751,9 +741,9 @@ namespace WPSTest
 			MoveToCell(table,nRow, Column);			
 			WpsApp.Selection.MoveLeft(WpsUnits.wpsCharacter, 1, WpsMovementType.wpsMove);			
 			// Skips the first txtStartIdx - 1 characters, then extends txtEndIdx - txtStartIdx + 1
-			// more. For example, 1 to 4 selects the first four characters, though both moves use
-			// wpsExtend, so the skipped characters stay inside the selection.
-			WpsApp.Selection.MoveRight(WpsUnits.wpsCharacter, txtStartIdx - 1, WpsMovementType.wpsExtend);
+			// more. For example, 1 to 4 selects the first four characters and 2 to 3 the second and
+			// third.
+			WpsApp.Selection.MoveRight(WpsUnits.wpsCharacter, txtStartIdx - 1, WpsMovementType.wpsMove);
 			WpsApp.Selection.MoveRight(WpsUnits.wpsCharacter, txtEndIdx - txtStartIdx + 1, WpsMovementType.wpsExtend);			
 		}
 
@@ -940,7 +930,7 @@ namespace WPSTest
         {
             // Adds an inline picture at the cursor, so in the header it flows with the text typed
             // after it.
-            wpsHelper.WpsApp.Selection.InlineShapes.AddPicture(fileName, ref missingValue, ref missingValue, ref missingValue);
+            WpsApp.Selection.InlineShapes.AddPicture(fileName, ref missingValue, ref missingValue, ref missingValue);
         }
 		
 	}

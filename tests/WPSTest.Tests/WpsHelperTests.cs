@@ -38,6 +38,14 @@ namespace WPSTest.Tests
         }
 
         [Fact]
+        public void DisposingTwiceDoesNotThrow()
+        {
+            var wps = NewDocument();
+            Run.Printed(wps.Dispose);
+            wps.Dispose();
+        }
+
+        [Fact]
         public void WritesText()
         {
             var wps = NewDocument();
@@ -98,6 +106,16 @@ namespace WPSTest.Tests
             Assert.Equal(1, wps.WpsApp.Selection.Font.Italic);
             wps.SetRowFont(1, 2);
             Assert.Equal(0, wps.WpsApp.Selection.Font.Italic);
+        }
+
+        [Fact]
+        public void SetFontDefaultKeepsTheDefaultFont()
+        {
+            var wps = NewDocument();
+            wps.DefaultFontName = "楷体";
+            wps.SetFontDefault();
+            var font = wps.WpsApp.Selection.Font;
+            Assert.Equal("楷体 12", font.Name + " " + font.Size);
         }
 
         [Fact]
@@ -181,6 +199,17 @@ namespace WPSTest.Tests
         }
 
         [Fact]
+        public void SelectCellInnerTextSelectsFromStartToEnd()
+        {
+            var wps = NewDocument();
+            wps.InsertTable(1, 1);
+            wps.SetCellText(1, 1, 1, "abcd");
+            wps.SelectCellInnerText(1, 1, 1, 2, 3);
+            wps.SetText("X");
+            Assert.Equal("aXd\r\a", wps.GetCellText(1, 1, 1));
+        }
+
+        [Fact]
         public void WritesHeaderFooterAndPageFields()
         {
             var wps = NewDocument();
@@ -211,6 +240,20 @@ namespace WPSTest.Tests
             wps.InsertTextBefore("b");
 
             Assert.Equal("a[picture ReportIco.jpg]b\n[floating picture ReportIco.jpg, behind text]\n[floating picture ReportIco.jpg, behind text]\n", Body(wps));
+        }
+
+        [Fact]
+        public void FieldsAndPicturesGoIntoTheirOwnHelpersDocument()
+        {
+            string picture = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ReportIco.jpg");
+            var first = NewDocument();
+            var second = NewDocument();
+            first.AddFieldPage();
+            first.AddFieldNumPages();
+            first.AddPicture(picture);
+
+            Assert.Equal("{PAGE}{NUMPAGES}[picture ReportIco.jpg]\n", Body(first));
+            Assert.Equal("\n", Body(second));
         }
     }
 }
