@@ -145,7 +145,6 @@ namespace WPS
         /// <summary>Moves the cursor to the start of the header, footer or body story.</summary>
         public WpsSeekView SeekView
         {
-            get { return doc.Selection.Story == doc.Header ? WpsSeekView.wpsSeekCurrentPageHeader : doc.Selection.Story == doc.Footer ? WpsSeekView.wpsSeekCurrentPageFooter : WpsSeekView.wpsSeekMainDocument; }
             set { new Range(value == WpsSeekView.wpsSeekCurrentPageHeader ? doc.Header : value == WpsSeekView.wpsSeekCurrentPageFooter ? doc.Footer : doc.Body, 0, 0).Select(); }
         }
     }
@@ -581,7 +580,6 @@ namespace WPS
         /// <summary>1 when the rows repeat as headings at the top of each page.</summary>
         public int HeadingFormat
         {
-            get { return rows.All(r => r.Heading) ? 1 : 0; }
             set { rows.ForEach(r => r.Heading = value != 0); }
         }
     }
