@@ -324,6 +324,9 @@ namespace WPS
 
         public InlineShapes InlineShapes { get { return new InlineShapes(this); } }
 
+        /// <summary>The last selected position, or the cursor when nothing is selected.</summary>
+        private int LastTouched { get { return End > Start ? End - 1 : End; } }
+
         private IEnumerable<El> Touched() { return Story.Els.Skip(Start).Take(Math.Max(End, Start + 1) - Start); }
 
         internal List<Cell> TouchedCells() { return Touched().Select(e => e.Cell).Where(c => c != null).Distinct().ToList(); }
@@ -397,7 +400,7 @@ namespace WPS
         private int MoveVertically(WpsUnits unit, int count, WpsMovementType extend)
         {
             bool extending = extend == WpsMovementType.wpsExtend;
-            int from = count < 0 && !extending ? Start : End > Start ? End - 1 : End;
+            int from = count < 0 && !extending ? Start : LastTouched;
             var cell = Story.CellAt(from);
             if (cell != null && unit != WpsUnits.wpsParagraph)
             {
@@ -431,9 +434,8 @@ namespace WPS
 
         public int EndKey(WpsUnits unit, WpsMovementType extend)
         {
-            int target = unit == WpsUnits.wpsStory ? Story.Els.Count - 1 : Story.LineEnd(End > Start ? End - 1 : End), moved = Math.Abs(target - End);
-            End = target;
-            if (extend == WpsMovementType.wpsMove) Start = target;
+            int moved = MoveEnd(unit == WpsUnits.wpsStory ? Story.Els.Count - 1 : Story.LineEnd(LastTouched));
+            if (extend == WpsMovementType.wpsMove) Start = End;
             return moved;
         }
 

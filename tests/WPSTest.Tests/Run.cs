@@ -22,13 +22,17 @@ namespace WPSTest.Tests
             return printed.ToString();
         }
 
-        /// <summary>Shows the form and clicks one of its buttons, as a user does.</summary>
-        public static void Click(Form form, string button)
+        static Run()
         {
             // The forms read their pictures from the program's folder; under the test host that
             // is the host's folder, so the pictures shipped beside the build are put there.
             foreach (var picture in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.jpg"))
                 File.Copy(picture, Path.Combine(Application.StartupPath, Path.GetFileName(picture)), true);
+        }
+
+        /// <summary>Shows the form and clicks one of its buttons, as a user does.</summary>
+        public static void Click(Form form, string button)
+        {
             form.Show();
             ((Button)form.Controls[button]).PerformClick();
         }
