@@ -95,7 +95,7 @@ namespace WPSTest
             // Data rows start after the title, date and heading rows.
             int startRow = 4;
             //填充数据
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < 20 && i < dsTestData.Tables[0].Rows.Count; i++)
             {
                 // Each new row is added below the current last row, so row startRow + i exists
                 // when the text is written.

@@ -628,9 +628,8 @@ namespace WPSTest
 		/// <param name="count">每个cell算一个</param>
 		public void MoveToDownCell(int count)
 		{
-			// Moves by lines rather than cells, so one step equals one cell only while every cell
-			// in the column is a single line high.
-			WpsApp.Selection.MoveDown(WpsUnits.wpsLine,count,WpsMovementType.wpsMove);  
+			// Moves by table rows, so one step is one cell however many lines the cell holds.
+			WpsApp.Selection.MoveDown(WpsUnits.wpsRow,count,WpsMovementType.wpsMove);  
 		}
 
 		/// <summary>
@@ -639,7 +638,7 @@ namespace WPSTest
 		/// <param name="count">每个cell算一个</param>
 		public void MoveToUpCell(int count)
 		{
-			// Unlike MoveToDownCell, this moves by table rows.
+			// Like MoveToDownCell, this moves by table rows.
 			WpsApp.Selection.MoveUp(WpsUnits.wpsRow,count,WpsMovementType.wpsMove);  
 		}
 
@@ -702,12 +701,12 @@ namespace WPSTest
 		/// <param name="endCIdx">结束列</param>
 		public void MergeTableCells(WPS.Table table, int startRIdx, int startCIdx, int endRIdx, int endCIdx)
 		{
-			// Extends from the start cell right by the column span and down by the row span. For
-			// example, merging (1,1) to (1,5) extends right by 4 and down by 0.
+			// Extends from the start cell to the end of the cell in column endCIdx and down by the
+			// row span. For example, merging (1,1) to (1,5) extends to the end of (1,5) and down by 0.
 			MoveToCell(table, startRIdx, startCIdx);				
-			// Counts characters as cells, so this matches the column span only while the crossed
-			// cells are empty or single-character.
-			WpsApp.Selection.MoveRight(WpsUnits.wpsCharacter, endCIdx - startCIdx, WpsMovementType.wpsExtend);
+			// Ends the selection at that cell's end, so the span holds whatever text the crossed
+			// cells have.
+			WpsApp.Selection.End = table.Cell(startRIdx, endCIdx).Range.End;
 			WpsApp.Selection.MoveDown(WpsUnits.wpsLine, endRIdx - startRIdx, WpsMovementType.wpsExtend);
 			WpsApp.Selection.Cells.Merge(); 
 		}

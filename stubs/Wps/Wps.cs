@@ -255,7 +255,9 @@ namespace WPS
     public class Range
     {
         internal readonly Story Story;
-        internal int Start, End;
+        internal int Start;
+        /// <summary>The position just past the range's last character.</summary>
+        public int End;
 
         internal Range(Story story, int start, int end)
         {
@@ -288,7 +290,10 @@ namespace WPS
     public class Selection
     {
         internal Story Story;
-        internal int Start, End;
+        internal int Start;
+        /// <summary>The position just past the selection; setting it extends or shrinks the
+        /// selection.</summary>
+        public int End;
         private Font font = Font.Normal();
 
         internal Selection(Story story) { Story = story; }

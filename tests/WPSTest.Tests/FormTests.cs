@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 namespace WPSTest.Tests
@@ -33,6 +35,27 @@ namespace WPSTest.Tests
                 "\n\n——\nPowered by Jordan Lee\n" +
                 "=== page header ===\n[picture ReportIco.jpg]报表导出示例\n" +
                 "=== page footer ===\n第 {PAGE}/{NUMPAGES} 页\n", printed);
+        }
+
+        [Fact]
+        public void Form2ReportWritesEveryCustomerWhenThereAreFewerThanTwenty()
+        {
+            var customers = new DataTable();
+            var lines = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Customers.csv"));
+            foreach (var column in lines[0].Split(','))
+                customers.Columns.Add(column);
+            foreach (var line in lines.Skip(1).Take(3))
+                customers.Rows.Add(line.Split(','));
+            var data = new DataSet();
+            data.Tables.Add(customers);
+            var form = new Form2();
+            // The customers the form has already read, as a table with only three.
+            typeof(Form2).GetField("dsTestData", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, data);
+            Run.Click(form, "btnCreateTestReport");
+
+            string printed = Run.Printed(() => Run.Click(form, "btnExit"));
+
+            Assert.Contains("| Name | Address | City | Country | PostalCode |\n" + Customers(3) + "\n\n——\n", printed);
         }
 
         [Fact]

@@ -199,6 +199,16 @@ namespace WPSTest.Tests
         }
 
         [Fact]
+        public void MergeCellsSpansCellsThatHoldText()
+        {
+            var wps = NewDocument();
+            wps.InsertTable(1, 3);
+            wps.SetCellText(1, 1, 2, "abc");
+            wps.MergeCells(1, 1, 1, 1, 3);
+            Assert.Equal("| abc |\n\n", Body(wps));
+        }
+
+        [Fact]
         public void SelectCellInnerTextSelectsFromStartToEnd()
         {
             var wps = NewDocument();
