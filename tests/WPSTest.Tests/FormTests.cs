@@ -9,12 +9,14 @@ namespace WPSTest.Tests
 {
     public class FormTests
     {
-        /// <summary>The table rows of the first count customers of the data file that the SQL
-        /// Server stand-in serves.</summary>
+        /// <summary>The lines of the data file that the SQL Server stand-in serves: the column
+        /// names, then one customer a line.</summary>
+        private static readonly string[] CustomerLines = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Customers.csv"));
+
+        /// <summary>The table rows of the first count customers.</summary>
         private static string Customers(int count)
         {
-            var lines = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Customers.csv"));
-            return string.Concat(lines.Skip(1).Take(count).Select(line => "| " + line.Replace(",", " | ") + " |\n"));
+            return string.Concat(CustomerLines.Skip(1).Take(count).Select(line => "| " + line.Replace(",", " | ") + " |\n"));
         }
 
         [Fact]
@@ -41,10 +43,9 @@ namespace WPSTest.Tests
         public void Form2ReportWritesEveryCustomerWhenThereAreFewerThanTwenty()
         {
             var customers = new DataTable();
-            var lines = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Customers.csv"));
-            foreach (var column in lines[0].Split(','))
+            foreach (var column in CustomerLines[0].Split(','))
                 customers.Columns.Add(column);
-            foreach (var line in lines.Skip(1).Take(3))
+            foreach (var line in CustomerLines.Skip(1).Take(3))
                 customers.Rows.Add(line.Split(','));
             var data = new DataSet();
             data.Tables.Add(customers);
