@@ -557,7 +557,7 @@ namespace WPSTest
 		/// <param name="table"></param>
 		public void MoveToTable(int table)
 		{
-			((WPS._Document)WpsApp.ActiveDocument).Tables.Item(table).Cell(1,1).Range.Select();
+			WpsApp.ActiveDocument.Tables.Item(table).Cell(1,1).Range.Select();
 		}
 		
 		/// <summary>
@@ -568,7 +568,7 @@ namespace WPSTest
 		/// <param name="nColumn">指定单元格列</param>
 		public void MoveToCell(int  ntable, int nRow, int nColumn)
 		{
-			((WPS._Document)WpsApp.ActiveDocument).Tables.Item(ntable).Cell(nRow, nColumn).Range.Select();
+			WpsApp.ActiveDocument.Tables.Item(ntable).Cell(nRow, nColumn).Range.Select();
 		}
 
 		/// <summary>
@@ -600,7 +600,7 @@ namespace WPSTest
 		/// <param name="nRow">行索引，从1开始</param>
 		public void MoveToRow(int  tableIndex, int nRow)
 		{
-			WPS.Table  table = ((WPS._Document)(WpsApp.ActiveDocument)).Tables.Item(tableIndex);
+			WPS.Table  table = WpsApp.ActiveDocument.Tables.Item(tableIndex);
 			MoveToRow(table, nRow);
 		}
 
@@ -653,14 +653,14 @@ namespace WPSTest
 		{
 			// Reads the cell twice across COM; the text it returns still carries the word
 			// processor's end-of-cell marker characters.
-			if (((WPS._Document)WpsApp.ActiveDocument).Tables.Item(tableIndex).Cell(introw, intcol).Range.Text == null)
+			if (WpsApp.ActiveDocument.Tables.Item(tableIndex).Cell(introw, intcol).Range.Text == null)
 			{
 				return string.Empty;
 			}
 
 			else
 			{
-				return ((WPS._Document)WpsApp.ActiveDocument).Tables.Item(tableIndex).Cell(introw, intcol).Range.Text;
+				return WpsApp.ActiveDocument.Tables.Item(tableIndex).Cell(introw, intcol).Range.Text;
 			}
 
 		}
@@ -674,7 +674,7 @@ namespace WPSTest
 		/// <param name="text">Context</param>
 		public void SetCellText(int tableIndex, int row, int col, string text)
 		{
-			((WPS._Document)WpsApp.ActiveDocument).Tables.Item(tableIndex).Cell(row, col).Range.Text = text;
+			WpsApp.ActiveDocument.Tables.Item(tableIndex).Cell(row, col).Range.Text = text;
 		}
 
 
@@ -721,7 +721,7 @@ namespace WPSTest
 		/// <param name="endCIdx"></param>
 		public void MergeCells(int tableIndex, int startRIdx, int startCIdx, int endRIdx, int endCIdx)
 		{
-			WPS.Table table = ((WPS._Document)WpsApp.ActiveDocument).Tables.Item(tableIndex);
+			WPS.Table table = WpsApp.ActiveDocument.Tables.Item(tableIndex);
 			MergeTableCells(table, startRIdx, startCIdx, endRIdx, endCIdx);
 		}
 
@@ -756,7 +756,7 @@ namespace WPSTest
 		/// <param name="txtEndIdx">文本结束位置</param>
 		public void SelectCellInnerText(int tableIndex, int nRow, int Column, int txtStartIdx, int txtEndIdx)
 		{
-			WPS.Table table = ((WPS._Document)WpsApp.ActiveDocument).Tables.Item(tableIndex);
+			WPS.Table table = WpsApp.ActiveDocument.Tables.Item(tableIndex);
 			SelectCellInnerText(table, nRow, Column, txtStartIdx, txtEndIdx);
 		}
 
@@ -771,7 +771,7 @@ namespace WPSTest
 			MoveToCell(tableIndex, 1, 1);
 			// Spans every column of the table, then the first firstTableRows rows, and marks those
 			// rows as a heading that repeats on each page.
-			WpsApp.Selection.MoveRight(WpsUnits.wpsCharacter, ((WPS._Document)WpsApp.ActiveDocument).Tables.Item(tableIndex).Columns.Count - 1, WpsMovementType.wpsExtend);  
+			WpsApp.Selection.MoveRight(WpsUnits.wpsCharacter, WpsApp.ActiveDocument.Tables.Item(tableIndex).Columns.Count - 1, WpsMovementType.wpsExtend);  
 			WpsApp.Selection.MoveDown(WpsUnits.wpsLine, firstTableRows - 1, WpsMovementType.wpsExtend);  
 			WpsApp.Selection.Rows.HeadingFormat = 1;
 			// Leaves the cursor at the story end so later typing does not overwrite the heading
@@ -808,7 +808,7 @@ namespace WPSTest
 		/// <param name="tableIndex"></param>
 		public void MoveToTableEndCell(int tableIndex)
 		{
-			WPS.Table table = ((WPS._Document)WpsApp.ActiveDocument).Tables.Item(tableIndex);
+			WPS.Table table = WpsApp.ActiveDocument.Tables.Item(tableIndex);
 			MoveToTableEndCell(table);
 		}
 
@@ -838,7 +838,7 @@ namespace WPSTest
 		/// <param name="text">Chars</param>
 		public void SetRowInnerText(int tableIndex, int row, string[] text)
 		{
-			WPS.Table table = ((WPS._Document)WpsApp.ActiveDocument).Tables.Item(tableIndex);
+			WPS.Table table = WpsApp.ActiveDocument.Tables.Item(tableIndex);
 			SetRowInnerText(table, row, text);
 		}
 
@@ -849,7 +849,7 @@ namespace WPSTest
 		/// <param name="rowIndex">Index of the given row</param>
 		public void SetRowFont(int tableIndex, int rowIndex)
 		{
-			WPS.Table table = ((WPS._Document)WpsApp.ActiveDocument).Tables.Item(tableIndex);
+			WPS.Table table = WpsApp.ActiveDocument.Tables.Item(tableIndex);
 
 			table.Rows.Item(rowIndex).Select();
 			WpsApp.Selection.ClearFormatting(); 
@@ -881,7 +881,7 @@ namespace WPSTest
 		/// <param name="font">Target font</param>
 		public void SetRowFont(int tableIndex, int rowIndex, WPS.Font font)
 		{
-			WPS.Table table = ((WPS._Document)WpsApp.ActiveDocument).Tables.Item(tableIndex);
+			WPS.Table table = WpsApp.ActiveDocument.Tables.Item(tableIndex);
 
 			table.Rows.Item(rowIndex).Select();
 			// Assigns the whole font object to the selection, replacing the row's font settings at
@@ -905,7 +905,7 @@ namespace WPSTest
 			object height = lheight;
 			// Adds a floating shape to the document at the given position and size rather than
 			// inline at the cursor.
-			WPS.Shape shape = ((WPS._Document)WpsApp.ActiveDocument).Shapes.AddPicture(fileName,ref	left,ref	top,ref	width,ref	height,ref missingValue,ref missingValue,ref missingValue);
+			WPS.Shape shape = WpsApp.ActiveDocument.Shapes.AddPicture(fileName,ref	left,ref	top,ref	width,ref	height,ref missingValue,ref missingValue,ref missingValue);
 			shape.Select(KSO.KsoTriState.msoCTrue);
 			// The picture is sent behind the text so it does not push or cover the report body.
 			shape.ZOrder(KsoZOrderCmd.msoSendBehindText);
