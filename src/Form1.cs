@@ -23,20 +23,14 @@ namespace WPSTest
         private void btnCreateDocument_Click(object sender, EventArgs e)
         {
             object missing = System.Reflection.Missing.Value;
-            object defaultTableBehavior = 25;
-            object autoFitBehavior = 25;
-            object left = 25;
-            object top = 25;
 
             //create new instance of WPS
             WPSApp = new WPS.Application();
             WPSApp.Visible = true;
 
             //create new empty document
-            Document doc;
-
             // Missing.Value omits the optional template argument, so the default template is used.
-            doc = WPSApp.Documents.Add(ref missing, false, 0, true);
+            WPSApp.Documents.Add(ref missing, false, 0, true);
 
             SetFont("华文细黑", 20);
             WPSApp.Selection.InsertAfter("使用 WPS 导出报表示例");
@@ -101,9 +95,7 @@ namespace WPSTest
             WPSApp.Visible = true;         
 
             //create new empty document
-            Document doc;
-
-            doc = WPSApp.Documents.Add(ref missing, false, 0, true);
+            WPSApp.Documents.Add(ref missing, false, 0, true);
             
             // InsertBefore leaves the title selected, so the font and alignment apply to it;
             // newLine true adds a paragraph after it.
@@ -306,8 +298,7 @@ namespace WPSTest
             object missing = System.Reflection.Missing.Value;
             // Missing.Value leaves the default table and autofit behaviour to the automation
             // server.
-            Table table = WPSApp.Selection.Tables.Add(range, rows, columns, ref missing, ref missing);
-            return table;
+            return WPSApp.Selection.Tables.Add(range, rows, columns, ref missing, ref missing);
         }
 
         private Table InsertTable(int rows, int columns)

@@ -87,8 +87,7 @@ namespace WPSTest
 		{
 			// The new document becomes the active document, which the table, cell and shape
 			// methods below all reach through ActiveDocument.
-			WPS.Document doc = WpsApp.Documents.Add(ref missingValue, false, 0, true);
-			return doc;
+			return WpsApp.Documents.Add(ref missingValue, false, 0, true);
 		}
 
 		/// <summary>
@@ -535,8 +534,7 @@ namespace WPSTest
 		public WPS.Table InsertTable(WPS.Range range, int rows, int columns)
 		{
 			// missingValue lets the word processor pick the default table behaviour and autofit.
-			WPS.Table newTable = WpsApp.Selection.Tables.Add(range, rows, columns, ref missingValue, ref missingValue);
-			return newTable;
+			return WpsApp.Selection.Tables.Add(range, rows, columns, ref missingValue, ref missingValue);
 		}
 
 		/// <summary>
